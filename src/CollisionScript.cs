@@ -93,7 +93,7 @@ public class CollisionScript : MonoBehaviour
 					GameObject.Find ("indicat0").GetComponent<MeshRenderer> ().enabled = false;
 					GameObject.Find ("TyresSelection").GetComponent<TyresSelection> ().frontTyre (other.gameObject);
 				} else {
-					Debug.Log ("front selection");
+					Debug.Log ("back selection");
 					GameObject.Find ("indicat1").GetComponent<MeshRenderer> ().enabled = false;
 					GameObject.Find ("TyresSelection").GetComponent<TyresSelection> ().backTyre (other.gameObject);
 				}

@@ -36,7 +36,7 @@ public class MirrorAdjustment : MonoBehaviour {
 
 		GameObject.Find ("weld_pointer").GetComponent<BoxCollider2D>().enabled = false;
 		GameObject.Find ("collider0").GetComponent<BoxCollider2D>().enabled = false;
-		GameObject.Find ("collider0").GetComponent<BoxCollider2D>().enabled = false;
+		GameObject.Find ("collider1").GetComponent<BoxCollider2D>().enabled = false;
 		GameObject.Find ("indicat0").GetComponent<tk2dSprite>().color = new Color(1,1,1,0f);
 		GameObject.Find ("indicat1").GetComponent<tk2dSprite>().color = new Color(1,1,1,0f);
 		GameObject.Find("weld_btn_indication").GetComponent<tk2dSprite>().color = new Color(1f,1f,1f,0);
