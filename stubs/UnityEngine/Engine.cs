@@ -292,7 +292,7 @@ namespace UnityEngine
 		/// </summary>
 		public static bool Box (Component collider, out Vector3 center, out Vector2 half)
 		{
-			Vector3 scale = collider == null ? Vector3.zero : collider.transform.lossyScale;
+			Vector3 scale = collider.transform.lossyScale;
 			Vector2 size = new Vector2 (0, 0), offset = new Vector2 (0, 0);
 			var flat = collider as BoxCollider2D;
 			var box = collider as BoxCollider;
@@ -302,7 +302,7 @@ namespace UnityEngine
 			} else if (box != null && box.enabled) {
 				size = box.size;
 			}
-			center = collider == null ? Vector3.zero : collider.transform.position + new Vector3 (offset.x * scale.x, offset.y * scale.y, 0);
+			center = collider.transform.position + new Vector3 (offset.x * scale.x, offset.y * scale.y, 0);
 			half = new Vector2 (Math.Abs (size.x * scale.x) / 2, Math.Abs (size.y * scale.y) / 2);
 			return half.x > 0 && half.y > 0;
 		}
