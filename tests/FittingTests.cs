@@ -17,7 +17,8 @@ public class FittingTests
 	{
 		Play.Start (4, "wait 9.6");
 		Assert.Equal ("MirrorAdjustment", Play.Find ("bus").transform.parent.name);
-		Play.Drag ("part0", 0, 0);
+		// On part1's slot, which waits for part1, part0 misses.
+		Play.Drag ("part0", -0.874f, 0.565f);
 		Play.Near (-3.44f, Play.Find ("part0").transform.position.x);
 		Assert.False (Play.Find ("collider0").GetComponent<BoxCollider2D> ().enabled);
 		Assert.Equal (0, Play.Find ("indicat0").GetComponent<tk2dSprite> ().color.a);
