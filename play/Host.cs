@@ -96,11 +96,7 @@ public class Host
 		var sprite = target.GetComponent<tk2dSprite> ();
 		var renderer = target.GetComponent<Renderer> ();
 		string spriteName = sprite == null || sprite.spriteId < 0 || sprite.spriteId >= sprite.names.Length ? "-" : sprite.names [sprite.spriteId];
-		float turned = target.transform.localRotation.eulerAngles.z;
-		for (Transform above = transform.parent; above != null; above = above.parent) {
-			turned += above.localRotation.eulerAngles.z;
-		}
-		return target.name + ": position " + transform.position + " rotation " + turned.ToString ("0.##") + " scale " + transform.lossyScale
+		return target.name + ": position " + transform.position + " rotation " + transform.eulerAngles.z.ToString ("0.##") + " scale " + transform.lossyScale
 			+ " parent " + (transform.parent == null ? "-" : transform.parent.name) + " sprite " + spriteName
 			+ " alpha " + (sprite == null ? "-" : sprite.color.a.ToString ("0.###"))
 			+ " order " + (renderer == null ? "-" : renderer.sortingOrder + (renderer.enabled ? "" : " (renderer off)"))

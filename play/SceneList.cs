@@ -99,12 +99,13 @@ public static class SceneList
 
 	static object Parse (Type type, string value)
 	{
-		Func<int, float> n = i => Number (value.Split (',') [i]);
+		string[] parts = value.Split (',');
+		Func<int, float> n = i => Number (parts [i]);
 		if (type == typeof(string)) {
 			return value;
 		}
 		if (type == typeof(string[])) {
-			return value.Split (',');
+			return parts;
 		}
 		if (type == typeof(Vector3[])) {
 			return value.Split (';').Select (point => (Vector3)Parse (typeof(Vector3), point)).ToArray ();
@@ -122,7 +123,7 @@ public static class SceneList
 			return new Vector2 (n (0), n (1));
 		}
 		if (type == typeof(Vector3)) {
-			return new Vector3 (n (0), n (1), value.Split (',').Length > 2 ? n (2) : 0);
+			return new Vector3 (n (0), n (1), parts.Length > 2 ? n (2) : 0);
 		}
 		if (type == typeof(Color)) {
 			return new Color (n (0), n (1), n (2), n (3));

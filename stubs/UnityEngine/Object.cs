@@ -203,6 +203,9 @@ namespace UnityEngine
 
 		public Quaternion localRotation { get { return Quaternion.Euler (0, 0, angle); } set { angle = value.eulerAngles.z; } }
 
+		/// <summary>The world rotation; about z only, in a 2D game.</summary>
+		public Vector3 eulerAngles { get { return new Vector3 (0, 0, worldAngle); } }
+
 		internal float worldAngle {
 			get { return angle + (parentTransform == null ? 0 : parentTransform.worldAngle); }
 			set { angle = value - (parentTransform == null ? 0 : parentTransform.worldAngle); }
