@@ -252,7 +252,7 @@ public void moveObjects(GameObject obj){
             if(objCounter<=1){
                 StartCoroutine(bringLights());
             }else{
-
+                GameObject.Find("hangerSound").GetComponent<AudioSource>().Stop();
                 objCounter=0;
                 Invoke("enableBtns",0.3f);
             }

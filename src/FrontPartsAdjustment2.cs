@@ -309,12 +309,12 @@ public class FrontPartsAdjustment2 : MonoBehaviour {
 			
 	}
 	/// <summary>
-	/// Called when a dragged part is dropped in place; the label path is chosen by btnCount, the
-	/// bonut path by the object's name.
+	/// Called when a dragged part is dropped in place; the label path is chosen by btnCount and the
+	/// object's name, the bonut path by the object's name.
 	/// </summary>
 	public void moveObjects(GameObject obj)
 	{
-		if(btnCount == 3)
+		if(btnCount == 3 && obj.transform.name == "label")
 		{
 			iTween.MoveTo(GameObject.Find("machine0"),iTween.Hash("x",6.56f,"time",2.0f, "islocal",true,"easetype",iTween.EaseType.linear));
 			GameObject.Find("hangerSound").GetComponent<AudioSource>().Play();
