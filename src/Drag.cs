@@ -39,7 +39,7 @@ public class Drag : MonoBehaviour
 		offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 		// Static, so only one pick position is held at a time; it is shared by every Drag
 		// instance.
-		setPosOnUP = gameObject.transform.position;;
+		setPosOnUP = gameObject.transform.position;
 		if (Application.loadedLevel == 1) {
 			if (gameObject.CompareTag ("chair")) {
 				GameObject.Find ("pickSound").GetComponent<AudioSource> ().Play ();

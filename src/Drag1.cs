@@ -33,7 +33,7 @@ public class Drag1 : MonoBehaviour
         iTween.Pause(gameObject);
         gameObject.transform.localScale = new Vector2(1.0f, 1.0f);
         offset = gameObject.transform.position - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
-        setPosOnUP = gameObject.transform.position;;
+        setPosOnUP = gameObject.transform.position;
         if (Application.loadedLevel == 10) {
             if (gameObject.CompareTag ("colorMachine")) {
 				GameObject.Find ("pickSound").GetComponent<AudioSource> ().Play ();

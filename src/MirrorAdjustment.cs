@@ -182,7 +182,7 @@ public class MirrorAdjustment : MonoBehaviour {
 		{
 			for(int i = 0 ; i<7;i++){
 				GameObject.Find (name + i).transform.parent = GameObject.Find ("bus").transform;
-				GameObject.Find("comingSound").GetComponent<AudioSource>().Play();;
+				GameObject.Find("comingSound").GetComponent<AudioSource>().Play();
 				// Each frame slides to its x and, on completion, placeParts drops it to its y
 				// using the index passed as the parameter.
 				iTween.MoveTo (GameObject.Find (name + i), iTween.Hash ("x", framesPos [i], "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce,"oncomplete","placeParts","onCompleteParams",i, "oncompletetarget",gameObject));
@@ -204,7 +204,7 @@ public class MirrorAdjustment : MonoBehaviour {
 		else if(btnCount==1){
 			for(int i = 0 ; i<7;i++){
 				GameObject.Find (name + i).transform.parent = GameObject.Find ("bus").transform;
-				GameObject.Find("comingSound").GetComponent<AudioSource>().Play();;
+				GameObject.Find("comingSound").GetComponent<AudioSource>().Play();
 				iTween.MoveTo (GameObject.Find (name + i), iTween.Hash ("y", 0.393f, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.easeOutBounce,"oncomplete","placeParts","onCompleteParams",i, "oncompletetarget",gameObject));
 				yield return new WaitForSeconds(0.3f);
 			}
