@@ -10,7 +10,7 @@ public class FrontPartsAdjustment2 : MonoBehaviour {
 
 	private bool boxOpen;
 	/// <summary>
-	/// These four position arrays are never read in the shown code; only btnPos drives movement.
+	/// These four position arrays are never read; only btnPos drives movement.
 	/// </summary>
 	private float[] mirrorsPos = {0.8083146f , -0.836417f ,0.6572359f,0.6420537f}; 
 	private float[] wiperPos = {0.65f , -0.71f , 0.17f , 0.17f}; 

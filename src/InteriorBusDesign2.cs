@@ -30,7 +30,7 @@ public class InteriorBusDesign2 : MonoBehaviour {
 		GameObject.Find("hangerSound").GetComponent<AudioSource>().Stop();
 		GameObject.Find("bellSound").GetComponent<AudioSource>().Play();
 		GameObject.Find("weld_indication").GetComponent<tk2dSprite>().color = new Color(1f,1f,1f,1f);
-		// weldAction presumably runs from this button; enabling it here means welding cannot start
+		// weldAction runs from this button; enabling it here means welding cannot start
 		// before the crane has arrived.
 		GameObject.Find("weldBtn").GetComponent<tk2dButton>().enabled = true;
 		GameObject.Find("weld_indication").GetComponent<LeftArrowEffect>().enabled = true;
