@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -44,7 +43,7 @@ public class Host
 		}
 		switch (words [0]) {
 		case "wait":
-			Engine.Run (Number (words [1]));
+			Engine.Run (SceneList.Number (words [1]));
 			return;
 		case "click":
 			Point (Middle (named), true);
@@ -54,7 +53,7 @@ public class Host
 			Point (Middle (named), true);
 			return;
 		case "move":
-			Point (new Vector3 (Number (words [1]), Number (words [2]), 0), down);
+			Point (new Vector3 (SceneList.Number (words [1]), SceneList.Number (words [2]), 0), down);
 			return;
 		case "release":
 			Point (pointer, false);
@@ -83,11 +82,6 @@ public class Host
 		}
 		Engine.Box (collider, out center, out half);
 		return center;
-	}
-
-	static float Number (string text)
-	{
-		return float.Parse (text, CultureInfo.InvariantCulture);
 	}
 
 	static string Look (GameObject target)

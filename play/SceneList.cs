@@ -92,7 +92,7 @@ public static class SceneList
 		}
 	}
 
-	static float Number (string text)
+	internal static float Number (string text)
 	{
 		return float.Parse (text, CultureInfo.InvariantCulture);
 	}
